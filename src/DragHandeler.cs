@@ -48,7 +48,7 @@ public class DragHandeler : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDra
 		itemBeingDragged = null;
 		// Raycasts are restored so the item can be picked up again.
 		GetComponent<CanvasGroup> ().blocksRaycasts = true;
-		if (transform.parent != startParent) {
+		if (transform.parent == startParent) {
 			transform.position = startPosition;
 		}
 	}
