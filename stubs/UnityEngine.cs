@@ -101,7 +101,7 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform> ();
 		public Vector3 position, localEulerAngles;
 
-		public Transform parent { get => _parent; set => SetParent (value); }
+		public Transform parent => _parent;
 		public int childCount => children.Count;
 		public Transform root => _parent == null ? this : _parent.root;
 		public Vector3 eulerAngles => _parent == null ? localEulerAngles : Wrap (_parent.eulerAngles + localEulerAngles);
