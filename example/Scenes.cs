@@ -75,7 +75,7 @@ public static class Scenes
 		finish.levelCountTxt = Add<Text> ("LevelCount", panel);
 		finish.headShotTxt = Add<Text> ("HeadShots", panel);
 		finish.levelPanel = Make ("LevelPanel", panel);
-		finish.finishOpenLevel = Add<Text> ("OpenLevel", finish.levelPanel.transform);
+		finish.finishOpenLevel = Add<Text> ("OpenLevelText", finish.levelPanel.transform);
 		finish.weaponPanel = Make ("WeaponPanel", panel);
 		finish.FinishOpenWeapon = Add<Text> ("OpenWeapon", finish.weaponPanel.transform);
 		finish._gameControl = Levels (panel, loading);
