@@ -125,14 +125,11 @@ public class GameTests
 		Load ("cityZombi_0_0");
 		gameControl game = Find<gameControl> ("GameControl");
 		mobileControl mobile = Find<mobileControl> ("MobileControl");
-		game.openPausePanel (true);
-		Assert.Equal ((0.00001f, true, false, true), (Time.timeScale, game.pausePanel.activeSelf, game.control [1].activeSelf, mobile.isStop));
-		game.openPausePanel (false);
-		Assert.Equal ((1f, false, true, false), (Time.timeScale, game.pausePanel.activeSelf, game.control [1].activeSelf, mobile.isStop));
-		game.openSettingsPanel (true);
-		Assert.Equal ((0.00001f, true, false, true), (Time.timeScale, game.settingPanel.activeSelf, game.control [1].activeSelf, mobile.isStop));
-		game.openSettingsPanel (false);
-		Assert.Equal ((1f, false, true, false), (Time.timeScale, game.settingPanel.activeSelf, game.control [1].activeSelf, mobile.isStop));
+		foreach ((System.Action<bool> open, GameObject panel) in new (System.Action<bool>, GameObject)[] { (game.openPausePanel, game.pausePanel), (game.openSettingsPanel, game.settingPanel) })
+			foreach (bool on in new[] { true, false }) {
+				open (on);
+				Assert.Equal ((on ? 0.00001f : 1f, on, !on, on), (Time.timeScale, panel.activeSelf, game.control [1].activeSelf, mobile.isStop));
+			}
 
 		Random.InitState (1);
 		game.gameFinish (true);
