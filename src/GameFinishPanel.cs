@@ -32,10 +32,10 @@ public class GameFinishPanel : MonoBehaviour {
 		levelCountTxt.text = (levelCount+1) + String.Empty;
 		_gameControl.levelTur = levelCategory;
 
-		// Each category holds 14 flags, so levelCount+1 must be below 14. The panel shows when the
-		// next level's flag is false.
+		// Each category holds 14 flags. The panel shows when the next level's flag is false; the
+		// last level has no next one.
 		levels = PlayerPrefsX.GetBoolArray ("levelLocked"+levelCategory,false,14);
-		if (!levels [levelCount+1]) {
+		if (levels.Length > levelCount+1 && !levels [levelCount+1]) {
 			levelPanel.SetActive (true);
 			finishOpenLevel.text =  (levelCount+2)+". Level Open";
 		}
