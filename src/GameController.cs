@@ -17,8 +17,8 @@ public class GameController : MonoBehaviour
     void Update()
     {
         timer += Time.deltaTime;
-        // Elapsed seconds are truncated, so 4.7 s elapsed shows 5 - 4 = 1.
-        rTime = topTime - (int)(Time.time - startTime);
+        // Elapsed seconds are truncated, so 4.7 s elapsed shows 5 - 4 = 1; it stays at 0 once over.
+        rTime = System.Math.Max (0, topTime - (int)(Time.time - startTime));
         // The flag limits this to one run, since Find returns only active objects and would return
         // null once GunView is hidden.
         if (rTime < 1 && !(state))
