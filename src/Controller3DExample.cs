@@ -17,9 +17,9 @@ public class Controller3DExample : MonoBehaviour
 	{
 		// The scene name needs an integer after its first '_', or this throws.
 		string[] split = Application.loadedLevelName.Split ('_');
-		int currentCharacater = int.Parse (split [1]);
+		int levelTur = int.Parse (split [1]);
 
-		if (currentCharacater == 1) {
+		if (levelTur == 1) {
 			heliChart = true;
 		}
 

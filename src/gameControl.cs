@@ -44,9 +44,9 @@ public class gameControl : MonoBehaviour
 	}
 
 	public void openFinishPanel() {
-		string[] levelCount = Application.loadedLevelName.Split ('_');
-		int levelCorunt = int.Parse (levelCount [2]);
-		int levelTur = int.Parse (levelCount [1]);
+		string[] split = Application.loadedLevelName.Split ('_');
+		int levelCorunt = int.Parse (split [2]);
+		int levelTur = int.Parse (split [1]);
 		// Unlocks the next level of this tur. The length check skips the last of the 14 stored
 		// entries.
 		bool[] levelLocked = PlayerPrefsX.GetBoolArray ("levelLocked" + levelTur, false, 14);
@@ -97,8 +97,8 @@ public class gameControl : MonoBehaviour
 	/// <summary>
 	/// true means a win and false a loss. The two flags never hold together.
 	/// </summary>
-	public void gameFinish(bool _i) {
-		if (_i) {
+	public void gameFinish(bool _isWin) {
+		if (_isWin) {
 			isFinishGame = true;
 			isLoseGame = false;
 		} else {

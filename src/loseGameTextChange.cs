@@ -8,8 +8,8 @@ public class loseGameTextChange : MonoBehaviour
 	{
 		// Scene names have the form cityZombi_<tur>_<level>, so the third part is the level index
 		// into maxZCount.
-		string[] levelCount = Application.loadedLevelName.Split('_');
-		int levelCorunt = int.Parse(levelCount[2]);
+		string[] split = Application.loadedLevelName.Split('_');
+		int levelCorunt = int.Parse(split[2]);
 		GetComponent<Text> ().text = maxZCount [levelCorunt] + " KILL UNITS ZOMBIES";
 	}
 

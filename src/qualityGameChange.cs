@@ -22,27 +22,27 @@ public class qualityGameChange : MonoBehaviour
 	public void setQualityModel ()
 	  {
 		if (isAllActive) {
-			foreach (Transform fell in transform) {
+			foreach (Transform child in transform) {
 				if (qualityCount == 2 || qualityCount == 1) {
-					fell.gameObject.SetActive(true);
+					child.gameObject.SetActive(true);
 				} else if (qualityCount == 0) {
-					fell.gameObject.SetActive(false);
+					child.gameObject.SetActive(false);
 				}
 			}
 		} else {
 			// Otherwise only quality 2 shows children. Each has a 1-in-2 chance and the count
 			// stops at activeObjectCount.
 			int activeCount = 0;
-			foreach (Transform fell in transform) {
+			foreach (Transform child in transform) {
 				if(qualityCount == 2) {
 					if(activeCount < activeObjectCount && Random.Range(0,4) < 2) {
-						fell.gameObject.SetActive(true);
+						child.gameObject.SetActive(true);
 						activeCount++;
 					} else {
-						fell.gameObject.SetActive(false);
+						child.gameObject.SetActive(false);
 					}
 				} else if(qualityCount == 0 || qualityCount == 1) {
-					fell.gameObject.SetActive(false);
+					child.gameObject.SetActive(false);
 				}
 			}
 		}
