@@ -54,7 +54,7 @@ public class GameFinishPanel : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt(weapon[0],0);
 				weaponPanel.SetActive(true);
-				FinishOpenWeapon.text = String.Empty + weapon[0];
+				FinishOpenWeapon.text = weapon[0];
 			}
 
 		} else if (PlayerPrefs.GetInt ("headShotCount", 0) >= 100 && PlayerPrefs.GetInt ("headShotCount", 0)<120) {
@@ -69,7 +69,7 @@ public class GameFinishPanel : MonoBehaviour {
 				}
 				else
 				{
-					FinishOpenWeapon.text = String.Empty + weapon[1];
+					FinishOpenWeapon.text = weapon[1];
 				}
 			}
 		}
@@ -84,7 +84,7 @@ public class GameFinishPanel : MonoBehaviour {
 				}
 				else
 				{
-					FinishOpenWeapon.text = String.Empty + weapon[2];
+					FinishOpenWeapon.text = weapon[2];
 				}
 			}
 		}
@@ -99,7 +99,7 @@ public class GameFinishPanel : MonoBehaviour {
 				}
 				else
 				{
-					FinishOpenWeapon.text = String.Empty + weapon[3];
+					FinishOpenWeapon.text = weapon[3];
 				}
 			}
 		}

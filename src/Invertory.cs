@@ -23,7 +23,7 @@ public class Invertory : MonoBehaviour,IHasChanged
 	/// empty label.
 	/// </summary>
 	public void HasChange () {
-		System.Text.StringBuilder builder = new System.Text.StringBuilder ();
+		StringBuilder builder = new StringBuilder ();
 
 		foreach (Transform slotTransform in slots) {
 			GameObject item = slotTransform.GetComponent<Slot> ().item;
