@@ -23,7 +23,6 @@ public class GameController : MonoBehaviour
         // null once GunView is hidden.
         if (rTime < 1 && !(state))
         {
-            rTime = 0;
             GameObject.Find("GunView").SetActive(false);
             state = true;
         }
