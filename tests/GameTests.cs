@@ -175,7 +175,8 @@ public class GameTests
 		Assert.Equal (("5", true, "6. Level Open", "7 HEADSHOTS"), (finish.levelCountTxt.text, finish.levelPanel.activeSelf, finish.finishOpenLevel.text, finish.headShotTxt.text));
 		Assert.Equal (1, finish._gameControl.levelTur);
 		Load ("cityZombi_1_13");
-		Assert.Equal (("14", false), (Find<GameFinishPanel> ("Canvas").levelCountTxt.text, Find<GameFinishPanel> ("Canvas").levelPanel.activeSelf));
+		finish = Find<GameFinishPanel> ("Canvas");
+		Assert.Equal (("14", false), (finish.levelCountTxt.text, finish.levelPanel.activeSelf));
 		PlayerPrefsX.SetBoolArray ("levelLocked1", Enumerable.Repeat (true, 14).ToArray ());
 		Load ("cityZombi_1_4");
 		Assert.False (Find<GameFinishPanel> ("Canvas").levelPanel.activeSelf);
